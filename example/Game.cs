@@ -30,7 +30,7 @@ public static class Game {
 			flow.guiStyle2 = new GUIStyle();
 			flow.guiStyle3 = new GUIStyle();
 			flow.snowballs = new SnowBall[3];
-			// Ball 1 waits on the launch area ready to shoot; balls 2 and 3 wait behind it for their turn.
+			// Ball 1 is ready on the launch area; balls 2 and 3 wait for their turn.
 			for(int i = 0; i < 3; i++) {
 				GameObject ball = new GameObject("SnowBall" + (i + 1));
 				ball.transform.position = new Vector3(3 - 1.5f * i, 0.5f);
@@ -74,7 +74,7 @@ public static class Game {
 		b.SendMessage(message, new Collision2D { transform = a.transform });
 	}
 
-	// The player presses on the ball and drags the cursor by (dx, dy) pixels; a frame with no button held releases it.
+	// The player presses on the ball and drags by (dx, dy) pixels; a frame with no button held releases.
 	public static void Drag(GameObject ball, float dx, float dy) {
 		Vector3 p = Camera.main.WorldToScreenPoint(ball.transform.position);
 		Input.mousePosition = p;

@@ -149,8 +149,8 @@ public class GameTests {
 		GameFlow flow = GameFlow.instance;
 		flow.strokes = 3;
 		Game.Frame("Jump");
+		Assert.Same(flow, GameFlow.instance);
 		Game.Frame();
-		Assert.True(flow == null);
 		Assert.Equal(0, GameFlow.instance.strokes);
 		Application.platform = RuntimePlatform.Android;
 		flow = GameFlow.instance;
