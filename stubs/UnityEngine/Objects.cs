@@ -100,7 +100,7 @@ namespace UnityEngine {
 		public bool isKinematic;
 		public float gravityScale = 1;
 
-		// The mass is 1, so an impulse adds itself to the velocity. The host applies steady forces.
+		// The mass is 1, so an impulse adds itself to the velocity; no other mode is carried out.
 		public void AddForce(Vector2 force, ForceMode2D mode) {
 			if(mode == ForceMode2D.Impulse) {
 				velocity = velocity + force;
