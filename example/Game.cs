@@ -117,6 +117,8 @@ public static class Game {
 		Frame();
 		Console.WriteLine("-- Escape: title, then quit");
 		Frame("Cancel");
+		Frame("Cancel");
+		Frame();
 		Frame();
 		Frame("Cancel");
 	}

@@ -55,7 +55,7 @@ public class GameFlow : MonoBehaviour {
 			}
 		}
 
-		if(Input.GetButton("Cancel")) {
+		if(Input.GetButtonUp("Cancel")) {
 			Application.LoadLevel("start");
 		}
 	}

@@ -161,7 +161,9 @@ public class GameTests {
 		Game.Frame("mouse0");
 		Assert.NotSame(flow, GameFlow.instance);
 		Game.Frame("Cancel");
-		Assert.NotNull(Find("StartMenu"));
+		Game.Frame("Cancel");
+		Game.Frame();
+		Assert.True(Application.isPlaying && Find("StartMenu") != null);
 	}
 
 	[Fact]
