@@ -48,12 +48,11 @@ public class SnowBall : MonoBehaviour {
 		// Dragstuff
 		if(shouldShoot) {
 			lineRenderer.SetVertexCount(2);
-			Vector2 pos = clickPoint;
 			Vector3 dr = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f));
 			dragVector = new Vector2(dr.x, dr.y);
 			// The impulse points from the cursor back to the click point, like a slingshot, and is
 			// capped at dragClamp.
-			forceVector = pos - dragVector;
+			forceVector = clickPoint - dragVector;
 			forceVector = Vector2.ClampMagnitude(forceVector, dragClamp);
 			lineRenderer.SetPosition(0,clickPoint);
 			Vector2 p = -forceVector;
